@@ -36,7 +36,7 @@ public class Bullet : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
-            // Needs an AddDamage method on the player object, or SendMessage raises an error.
+            // Player.AddDamage takes the damage from the player's health.
             other.SendMessage("AddDamage", damage);
             Destroy(gameObject);
            

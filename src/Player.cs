@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Input is read in Update and applied in FixedUpdate so key presses between physics steps are not
@@ -11,6 +12,7 @@ public class Player : MonoBehaviour
     [Range(5f, 15f)]
     public float JumpForce = 12f;
     public LayerMask pisoLayer;
+    public int health = 3;
 
     private Vector2 _move;
     /// <summary>
@@ -90,5 +92,17 @@ public class Player : MonoBehaviour
     {
         _anim.SetBool("Idle", _move== Vector2.zero); //Condicion si _move de una posición igual a Vector2.
         _anim.SetBool("IsPiso", _isPiso);
+    }
+
+    /// <summary>
+    /// Sent by Bullet and Damage; with no health left the level starts over.
+    /// </summary>
+    public void AddDamage(int damage)
+    {
+        health -= damage;
+        if (health <= 0)
+        {
+            SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        }
     }
 }

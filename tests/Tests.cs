@@ -156,4 +156,45 @@ public class Tests
         Assert.True(rock.GetComponent<Animator>().GetBool("Down"));
         Assert.True(rockLeft.GetComponent<Animator>().GetBool("Left"));
     }
+
+    [Fact]
+    public void BulletHittingThePlayerTakesItsDamageAndIsGone()
+    {
+        var player = MakePlayer(0);
+        var bullet = Make<Bullet>("Bullet", 2, 0, typeof(Rigidbody2D));
+        bullet.direction = Vector2.left;
+        Box(bullet, .2f, .2f, true);
+        Host.Run(1);
+        Assert.Equal(2, player.health);
+        Assert.False(bullet);
+    }
+
+    [Fact]
+    public void DamageHurtsOncePerContact()
+    {
+        var player = MakePlayer(0);
+        var spikes = Make<Damage>("Spikes", 0.5f, 0);
+        Box(spikes, 1, 1);
+        Host.Run(0.5f);
+        Assert.Equal(2, player.health);
+        spikes.transform.position = new Vector3(5, 0);
+        Host.Run(0.1f);
+        spikes.transform.position = new Vector3(0.5f, 0);
+        Host.Run(0.1f);
+        Assert.Equal(1, player.health);
+    }
+
+    [Fact]
+    public void TheLastPointOfHealthReloadsTheLevelWithANewPlayer()
+    {
+        Host.scenes["Level"] = () => MakePlayer(0);
+        Host.Load("Level");
+        var player = Host.All<Player>().Single();
+        player.health = 1;
+        Box(Make<Damage>("Spikes", 0.5f, 0), 1, 1);
+        Host.Run(0.1f);
+        Assert.False(player);
+        Assert.Equal(3, Host.All<Player>().Single().health);
+        Assert.Equal("Level", SceneManager.GetActiveScene().name);
+    }
 }
