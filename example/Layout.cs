@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Lays out objects in code as a scene would.
+// Lays out objects in code as a scene would, for the example and the tests.
 public static class Layout
 {
     // A new object at (x, y) with the given components, then T.
