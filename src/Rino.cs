@@ -88,8 +88,11 @@ public class Rino : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D other)
     {
+        if (other.CompareTag("Player"))
+        {
                 _isRun = false;
                 _isReturn = true;
+        }
     }
 
 }

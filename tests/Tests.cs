@@ -117,14 +117,17 @@ public class Tests
     }
 
     [Fact]
-    public void RinoChargesBetweenItsLimitsAndWalksBackWhenThePlayerLeaves()
+    public void RinoChargesBetweenItsLimitsAndWalksBackOnlyWhenThePlayerLeaves()
     {
         var player = MakePlayer(0);
         var rino = Make<Rino>("Rino", 0, 0, typeof(Animator));
         Box(rino, 20, 2, true);
         Host.Run(1);
         Assert.Equal(-1, rino.transform.localScale.x);
-        Host.Run(1.3f);
+        var stone = Make<Collider2D>("Stone", 0, 0);
+        Host.Run(0.1f);
+        stone.transform.position = new Vector3(100, 0);
+        Host.Run(1.2f);
         Assert.Equal(1, rino.transform.localScale.x);
         player.transform.position = new Vector3(100, 0);
         Host.Run(3);
