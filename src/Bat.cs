@@ -18,7 +18,7 @@ public class Bat : MonoBehaviour
     private Vector2 _return;
 
     private float distToPlayer;
-    private float spawn;
+    private float distToSpawn;
 
     void Awake()
     {
@@ -26,7 +26,7 @@ public class Bat : MonoBehaviour
         _anim = GetComponent<Animator>();
         // player must be assigned in the inspector before Awake runs, or this throws.
         distToPlayer = Vector2.Distance(transform.position,player.position);
-        spawn = Vector2.Distance(transform.position, _bat);
+        distToSpawn = Vector2.Distance(transform.position, _bat);
     }
 
     void Update()
@@ -43,7 +43,7 @@ public class Bat : MonoBehaviour
         
         // Distances are refreshed every frame so FixedUpdate decides on current positions.
         distToPlayer = Vector2.Distance(transform.position, player.position);
-        spawn = Vector2.Distance(transform.position, _bat);
+        distToSpawn = Vector2.Distance(transform.position, _bat);
 
     }
 
@@ -82,7 +82,7 @@ public class Bat : MonoBehaviour
     {
         _rb.MovePosition((Vector2)transform.position + Rdirection * moveSpeed * Time.deltaTime);
         // Within 0.1 units the bat snaps onto _bat, so it does not jitter around the point.
-        if (spawn < 0.1)
+        if (distToSpawn < 0.1)
         {
             _rb.MovePosition((Vector2)_bat);
             _anim.SetBool("Fly", false);

@@ -26,7 +26,7 @@ public class Player : MonoBehaviour
     private Animator _anim;
     private SpriteRenderer _sr;
     private Transform _pisoCheck;
-    private AudioSource jump;
+    private AudioSource _jumpSound;
 
     void Awake()
     {
@@ -35,7 +35,7 @@ public class Player : MonoBehaviour
         _sr = GetComponent<SpriteRenderer>();
         // A child named Playerplain must exist, or the ground check in Update throws.
         _pisoCheck = transform.Find("Playerplain");
-        jump = GetComponent<AudioSource>();
+        _jumpSound = GetComponent<AudioSource>();
     }
 
     void Update()
@@ -81,7 +81,7 @@ public class Player : MonoBehaviour
 
         if (_jump)
         {
-            jump.Play();
+            _jumpSound.Play();
             // Impulse adds JumpForce directly to momentum, once per jump.
             _rb.AddForce(Vector2.up * JumpForce, ForceMode2D.Impulse);
             _jump = false;
