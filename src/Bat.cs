@@ -84,7 +84,7 @@ public class Bat : MonoBehaviour
         // Within 0.1 units the bat snaps onto _bat, so it does not jitter around the point.
         if (distToSpawn < 0.1)
         {
-            _rb.MovePosition((Vector2)_bat);
+            _rb.MovePosition(_bat);
             _anim.SetBool("Fly", false);
 
         }

@@ -28,8 +28,7 @@ public class Bullet : MonoBehaviour
     {
         // Velocity is set each physics step, so gravity and pushes never accumulate; a zero
         // direction leaves it still.
-        Vector2 target = direction.normalized * speed;
-        _rb.velocity = target;
+        _rb.velocity = direction.normalized * speed;
     }
 
     private void OnTriggerEnter2D(Collider2D other)

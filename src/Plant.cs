@@ -25,9 +25,8 @@ public class Plant : MonoBehaviour
         _anim.SetTrigger("Attack");
         if(bulletPrefab!=null && _firePoint != null)
         {
-            GameObject pivot = Instantiate(bulletPrefab, _firePoint.position, Quaternion.identity);
             // The prefab must carry a Bullet component, or this assignment throws.
-            Bullet _bullet= pivot.GetComponent<Bullet>();
+            Bullet _bullet= Instantiate(bulletPrefab, _firePoint.position, Quaternion.identity).GetComponent<Bullet>();
 
             // Negative scale.x means the sprite faces right, so bullets go right.
             if (transform.localScale.x< 0)
